@@ -17,8 +17,8 @@ public class ActivateNewSwitch : MonoBehaviour
     }
 
     public void ActivateSwitch() {
-        // This does not advance nextToActivate, which must be a valid index.
+        // Each activation takes the next inactive switch; nextToActivate must be a valid index.
         inactiveSwitches[nextToActivate].SetActive(true);
-        GetComponent<MakeCall>().AddSwitch(inactiveSwitches[nextToActivate]);
+        GetComponent<MakeCall>().AddSwitch(inactiveSwitches[nextToActivate++]);
     }
 }

@@ -176,9 +176,9 @@ public class Call : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Share of wait time used, e.g. 1 of 4 seconds gone gives 0.25.
+	/// Share of wait time remaining, e.g. 1 of 4 seconds gone gives 0.75.
 	/// </summary>
 	public float PercRemaining() {
-		return 1f - this.failTime / this.startingFailTime;
+		return this.failTime / this.startingFailTime;
 	}
 }

@@ -19,8 +19,8 @@ public class StartMenu : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Operator order makes this minBirdSize plus half of maxBirdSize, e.g. 0.1 + 0.16 = 0.26.
-		float mid = this.minBirdSize + this.maxBirdSize / 2;
+		// The middle of the two sizes, e.g. (0.1 + 0.32) / 2 = 0.21.
+		float mid = (this.minBirdSize + this.maxBirdSize) / 2;
 
 		for (int i = 0; i < this.birds.Length; i++) {
 			// A bird past width in the way it flies turns back, with a new size, height and layer.

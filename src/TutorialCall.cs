@@ -42,8 +42,8 @@ public class TutorialCall : Call {
 	}
 
 	/// <summary>
-	/// Each stage starts a fresh coroutine and ends this one; the call stage goes on inside the
-	/// same loop.
+	/// Each stage starts a fresh coroutine and ends this one; the call stage ends the dialog until
+	/// ConnectCall restarts it.
 	/// </summary>
 	IEnumerator TutorialDialog() {
 		while (this.tutorialStage < this.stages.Length) {
@@ -54,6 +54,7 @@ public class TutorialCall : Call {
 				SetText(this.p1.ToUpper() + "↔" + this.p2.ToUpper());
 
 				this.tutorialStage++;
+				yield break;
 			} else {
 				SetText("");
 				GetComponent<SpriteRenderer>().sprite = this.stages[this.tutorialStage];
