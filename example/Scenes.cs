@@ -38,6 +38,9 @@ public static class Scenes {
 			bird.wingsUp = new Sprite("wingsUp");
 			bird.wingsDown = new Sprite("wingsDown");
 			bird.speed = 4;
+			bird.gravity = 2;
+			bird.flapStrength = 1;
+			bird.tiltScale = 0.1f;
 			bird.transform.position = new Vector3(4 * i - 4, 2 * i - 3, -2);
 			// The middle bird flies left.
 			bird.transform.localScale = new Vector3(i == 1 ? -0.2f : 0.2f, 0.2f, 0.2f);
@@ -98,7 +101,11 @@ public static class Scenes {
 			GameObject bird = new GameObject("Bird", typeof(SpriteRenderer), typeof(SwapSprite), typeof(FlapTrigger), typeof(BirdSounds));
 			bird.transform.parent = perch.transform;
 			bird.GetComponent<SwapSprite>().Sprites = new Sprite[] {new Sprite("robin"), new Sprite("crow")};
-			bird.GetComponent<FlapTrigger>().flapSound = "event:/Birds/Flap";
+			FlapTrigger flap = bird.GetComponent<FlapTrigger>();
+			flap.flapSound = "event:/Birds/Flap";
+			ClipEvent flapClip = bird.AddComponent<ClipEvent>();
+			flapClip.length = 6 + i;
+			flapClip.onEvent = () => flap.isFlapping = true;
 			GameObject point = new GameObject("Position");
 			point.transform.parent = bird.transform;
 			point.transform.position = new Vector3(x[i], y[i], 0);
@@ -125,7 +132,11 @@ public static class Scenes {
 		woodPecker.Woodpeckers = new GameObject[3];
 		for (int i = 0; i < woodPecker.Woodpeckers.Length; i++) {
 			woodPecker.Woodpeckers[i] = new GameObject("Woodpecker", typeof(SpriteRenderer));
-			woodPecker.Woodpeckers[i].AddComponent<PeckSoundScript>().peckSoundEvent = "event:/Birds/Peck";
+			PeckSoundScript peck = woodPecker.Woodpeckers[i].AddComponent<PeckSoundScript>();
+			peck.peckSoundEvent = "event:/Birds/Peck";
+			ClipEvent peckClip = woodPecker.Woodpeckers[i].AddComponent<ClipEvent>();
+			peckClip.length = 3;
+			peckClip.onEvent = peck.PeckSound;
 			woodPecker.Woodpeckers[i].SetActive(false);
 		}
 
@@ -146,5 +157,23 @@ public static class Scenes {
 		new GameObject("Text", typeof(Text)).transform.parent = bubble.transform;
 		Engine.Asset(bubble);
 		return bubble;
+	}
+}
+
+/// <summary>
+/// Stands in for a looping animation clip of the scene: its event fires once each loop, as Unity's
+/// Animator fires the flap and peck events.
+/// </summary>
+public class ClipEvent : MonoBehaviour {
+	public float length = 1;
+	public System.Action onEvent;
+	private float timer = 0;
+
+	void Update() {
+		timer += Time.deltaTime;
+		if (timer >= length) {
+			timer = 0;
+			onEvent();
+		}
 	}
 }
