@@ -20,13 +20,18 @@ public static class Program {
 
 	/// <summary>
 	/// "SECONDS [KEY ...]" holds those keys for that much game time; "click start" or "click quit"
-	/// presses a button of the Start scene.
+	/// presses a button of the Start scene; "createNew" ticks ActivateNewSwitch.createNew, as the
+	/// Inspector's checkbox does.
 	/// </summary>
 	public static void Play(string line) {
 		string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		if (words.Length == 0) return;
 		if (words[0] == "click") {
 			Scenes.Click(words[1]);
+			return;
+		}
+		if (words[0] == "createNew") {
+			foreach (ActivateNewSwitch board in UnityEngine.Object.FindObjectsOfType<ActivateNewSwitch>()) board.createNew = true;
 			return;
 		}
 		int frames = (int)Math.Round(float.Parse(words[0], CultureInfo.InvariantCulture) / FrameLength);

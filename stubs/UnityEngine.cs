@@ -355,7 +355,6 @@ namespace UnityEditor {
 	public static class EditorApplication {
 		/// <summary>Setting it false stops the player loop.</summary>
 		public static bool isPlaying {
-			get { return UnityEngine.Engine.running; }
 			set { UnityEngine.Engine.running = value; }
 		}
 	}

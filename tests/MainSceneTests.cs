@@ -118,12 +118,8 @@ public class MainSceneTests : Play {
 
 	[Fact]
 	public void NewSwitchesTakeCallsUntilTheBoardIsFull() {
-		ActivateNewSwitch newSwitch = Find<ActivateNewSwitch>();
-		newSwitch.createNew = true;
-		Lines("0.02");
-		newSwitch.createNew = true;
-		Lines("0.02");
-		Assert.All(newSwitch.inactiveSwitches, s => Assert.True(s.activeSelf));
+		Lines("createNew", "0.02", "createNew", "0.02");
+		Assert.All(Find<ActivateNewSwitch>().inactiveSwitches, s => Assert.True(s.activeSelf));
 
 		EndTutorial();
 		for (int i = 0; i < 4; i++) Press(NextCall());
