@@ -70,7 +70,7 @@ namespace UnityEngine {
 		public bool activeSelf { get; internal set; } = true;
 		public Transform transform { get { return (Transform)components[0]; } }
 
-		public bool activeInHierarchy {
+		internal bool activeInHierarchy {
 			get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
 		}
 
