@@ -2,7 +2,9 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
+#if UNITY_EDITOR
 using UnityEditor;
+#endif
 
 public class StartMenu : MonoBehaviour {
 	public BackgroundBird[] birds;
@@ -39,7 +41,9 @@ public class StartMenu : MonoBehaviour {
 
 		if(this.endCable.isDone()) {
 			Application.Quit();
+#if UNITY_EDITOR
 			UnityEditor.EditorApplication.isPlaying = false;
+#endif
 		}
 
 		// Holding s and t, or e and t, starts the cable that then starts or quits the game.
