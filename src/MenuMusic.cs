@@ -19,8 +19,8 @@ public class MenuMusic : MonoBehaviour {
 	}
 
 	public void StartButtonAudio() {
-		// The music instance is stopped but never released.
 		this.menuMusic.stop(FMOD.Studio.STOP_MODE.ALLOWFADEOUT);
+		this.menuMusic.release();
 		this.menuSquawk = RuntimeManager.CreateInstance(this.menuSquawkEvent);
 		this.menuSquawk.start();
 		this.menuSquawk.release();
