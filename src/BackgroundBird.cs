@@ -42,7 +42,7 @@ public class BackgroundBird : MonoBehaviour
         transform.Translate(velocity * Time.deltaTime);
 
         // from BasicFlying on https://unity.com/how-to/2d-flying-and-flapping-game-mechanics
-        transform.localEulerAngles = new Vector3(0, 0, direction * 57.29578f * Mathf.Atan(velocity.y * tiltScale));
+        transform.localEulerAngles = new Vector3(0, 0, direction * Mathf.Rad2Deg * Mathf.Atan(velocity.y * tiltScale));
 
         // Each flap steps one sprite per frame: wingsUp, wingsDown, then back to noFlap.
         if (flapState == 1) {

@@ -259,6 +259,7 @@ namespace UnityEngine {
 	}
 
 	public static class Mathf {
+		public const float Rad2Deg = 57.29578f;
 		public static float Sign(float f) { return f >= 0 ? 1 : -1; }
 		public static float Atan(float f) { return (float)Math.Atan(f); }
 		public static float Min(float a, float b) { return Math.Min(a, b); }
