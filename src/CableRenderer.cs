@@ -31,7 +31,7 @@ public class CableRenderer : MonoBehaviour
         lineRenderer = GetComponent<LineRenderer>();
         // Child overlay that shows progress on top of the cable (sortingOrder 1) at 60% of its
         // width.
-        progressObj = new GameObject("Progress", new System.Type[] { typeof(LineRenderer) });
+        progressObj = new GameObject("Progress", typeof(LineRenderer));
         progressObj.transform.parent = transform;
         progressLineRenderer = progressObj.GetComponent<LineRenderer>();
 
@@ -87,7 +87,7 @@ public class CableRenderer : MonoBehaviour
         /* x = (1-t)^2 * p(x1) + 2t(1-t) p(x2) + t^2 p(x3) */
         /* y = (1-t)^2 * p(y1) + 2t(1-t) p(y2) + t^2 p(y3) */
         for (int i = 0; i < line.positionCount; i++) {
-            float t = (float)i / (float)(bezierPoints-1);
+            float t = (float)i / (bezierPoints-1);
 
             Vector3 duo1, duo2;
             duo1 = (Vector3.Lerp(p1, p2, t));

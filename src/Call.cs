@@ -70,7 +70,7 @@ public class Call : MonoBehaviour {
 		GetComponentInChildren<SpriteRenderer>().flipX = bird.position.x > 0;
 		GetComponentInChildren<SpriteRenderer>().flipY = bird.position.y > 2;
 		Debug.Log("bird" + this.birdSelected);
-		this.birdRing.setParameterValue("bird_number", (float) this.birdSelected);
+		this.birdRing.setParameterValue("bird_number", this.birdSelected);
 		this.birdRing.set3DAttributes (FMODUnity.RuntimeUtils.To3DAttributes (this.gameObject));
 		this.birdRing.start ();
 		// Released right after start, the instance still plays to its end and then frees itself.
