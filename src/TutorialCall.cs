@@ -21,7 +21,7 @@ public class TutorialCall : Call {
 	public override void Setup(Switch switch1, Switch switch2, float callTime, float failTime, GameObject birds, bool tut) {
 		// Call length is 2 plus delays 5 to 9 (0+3+5+5+5), so 20 seconds.
 		callTime = 2;
-		for (int i = 5; i <= 9; i++) {
+		for (int i = 5; i <= progressStage; i++) {
 			callTime += this.delays[i];
 		}
 		base.Setup(switch1, switch2, callTime, failTime, birds, true);
