@@ -21,7 +21,7 @@ public class WoodPecker : MonoBehaviour {
 		if(woodPeckerTimer >= woodPeckerReset && startPeckers)
 		{
 			woodPeckerTimer = 0;
-			ActivateNextSwitch();
+			ActivateNextPecker();
 		}
 	}
 
@@ -29,7 +29,7 @@ public class WoodPecker : MonoBehaviour {
 		this.startPeckers = true;
 	}
 
-	void ActivateNextSwitch() {
+	void ActivateNextPecker() {
 		if (this.nextPecker < this.Woodpeckers.Length)
 		{
 			this.Woodpeckers[this.nextPecker++].SetActive(true);
